@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds the program, the stand-ins and the tests, then runs the tests under Xvfb and Mono.
+# Exits non-zero when the build or any test fails.
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build tests/LanraTec.Desktop.Tests.csproj -nologo -v q
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/nunit.consolerunner/3.16.3/tools/nunit3-console.exe"
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/LanraTec.Desktop.Tests.dll --noresult
