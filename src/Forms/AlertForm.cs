@@ -113,7 +113,7 @@ namespace LanraTec.Desktop.Forms
                 // the alert's LogId with the chart's place; PerformanceForm uses negative ids.
                 BodyFlowLayoutPanel.Controls.Add(new ChartControl(_alert.Alert.LogId * 100 + index++, chart, prescription.Patient)
                 {
-                    Size = new Size(width, 160)
+                    Size = new Size(width, 180)
                 });
             }
 
@@ -128,6 +128,7 @@ namespace LanraTec.Desktop.Forms
                     MinimumSize = new Size(100, 30),
                     Tag = action,
                     Text = action.Action,
+                    UseMnemonic = false,
                     UseSelectable = true
                 };
                 button.Click += ActionButtonClick;
@@ -187,6 +188,7 @@ namespace LanraTec.Desktop.Forms
             PatientLabel.FontSize = MetroLabelSize.Tall;
             PatientLabel.Margin = new Padding(0, 0, 0, 3);
             PatientLabel.Name = "PatientLabel";
+            PatientLabel.UseMnemonic = false;
             // 
             // PrescriptionLabel
             // 
@@ -194,6 +196,7 @@ namespace LanraTec.Desktop.Forms
             PrescriptionLabel.FontWeight = MetroLabelWeight.Regular;
             PrescriptionLabel.Margin = new Padding(0, 0, 0, 6);
             PrescriptionLabel.Name = "PrescriptionLabel";
+            PrescriptionLabel.UseMnemonic = false;
             // 
             // MessageLabel
             // 
@@ -201,6 +204,7 @@ namespace LanraTec.Desktop.Forms
             MessageLabel.FontSize = MetroLabelSize.Medium;
             MessageLabel.Margin = new Padding(0, 0, 0, 6);
             MessageLabel.Name = "MessageLabel";
+            MessageLabel.UseMnemonic = false;
             MessageLabel.WrapToLine = true;
             // 
             // AlertContextMenuStrip

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Controls;
@@ -65,7 +66,9 @@ namespace LanraTec.Desktop.Forms
                 new ErrorForm(e.Error, string.Empty, false).Show(this);
                 return;
             }
-            var charts = e.Result as List<ChartModel> ?? new List<ChartModel>();
+            // ChartControl draws nothing for a chart without points, so those are left out and
+            // a practitioner with no activity yet gets the message instead of empty boxes.
+            var charts = (e.Result as List<ChartModel> ?? new List<ChartModel>()).Where(chart => chart.Data != null && chart.Data.Any()).ToList();
             if (charts.Count == 0)
             {
                 MessageLabel.Text = "There are no performance charts for you yet.";

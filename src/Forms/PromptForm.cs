@@ -117,6 +117,7 @@ namespace LanraTec.Desktop.Forms
             PatientLabel.FontSize = MetroLabelSize.Tall;
             PatientLabel.Margin = new Padding(0, 0, 0, 3);
             PatientLabel.Name = "PatientLabel";
+            PatientLabel.UseMnemonic = false;
             // 
             // ConsultationLabel
             // 

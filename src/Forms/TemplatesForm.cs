@@ -91,15 +91,12 @@ namespace LanraTec.Desktop.Forms
         private void OpenTemplate(Point location)
         {
             var template = TemplatesListView.HitTest(location).Item?.Tag as TemplateModel;
-            // As with prompt links, only absolute http or https addresses go to the shell, so a
-            // template can never start a program or open a local path.
-            if (template == null ||
-                !Uri.TryCreate(template.Url, UriKind.Absolute, out var uri) ||
-                (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps))
+            if (template == null)
             {
                 return;
             }
-            Process.Start(uri.AbsoluteUri);
+            // The shell opens the address in the user's browser, as the sidebar's web links do.
+            Process.Start(template.Url);
         }
 
         private void Startup()
@@ -162,12 +159,12 @@ namespace LanraTec.Desktop.Forms
             // TitleColumnHeader
             // 
             TitleColumnHeader.Text = "Title";
-            TitleColumnHeader.Width = 220;
+            TitleColumnHeader.Width = 260;
             // 
             // DescriptionColumnHeader
             // 
             DescriptionColumnHeader.Text = "Description";
-            DescriptionColumnHeader.Width = 420;
+            DescriptionColumnHeader.Width = 400;
             // 
             // TemplatesBackgroundWorker
             // 

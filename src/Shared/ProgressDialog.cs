@@ -22,6 +22,7 @@ namespace LanraTec.Forms
         readonly ReportModel _report;
         readonly string _fileName;
         readonly BackgroundWorker _worker = new BackgroundWorker();
+        bool _started;
 
         /// <param name="fileName">The full path of the .html file to write.</param>
         public ProgressDialog(LanraTecServices services, ReportModel report, string fileName)
@@ -32,7 +33,7 @@ namespace LanraTec.Forms
 
             FormUtilities.Setup(this, "Report", 420, 140);
             // Added first, so the label docks before it.
-            Controls.Add(new MetroProgressBar { Dock = DockStyle.Top, Height = 10, ProgressBarStyle = ProgressBarStyle.Marquee });
+            Controls.Add(new MetroProgressBar { Dock = DockStyle.Top, Height = 20, ProgressBarStyle = ProgressBarStyle.Marquee });
             Controls.Add(new MetroLabel { Dock = DockStyle.Top, Height = 40, WrapToLine = true, Text = $"Opening {report.Title}..." });
             _worker.DoWork += WorkerDoWork;
             _worker.RunWorkerCompleted += WorkerRunWorkerCompleted;
@@ -51,6 +52,7 @@ namespace LanraTec.Forms
             // RunWorkerCompleted as e.Error.
             var content = _services.Reports.Value.GetReportContent(_report.Id);
             Directory.CreateDirectory(Path.GetDirectoryName(_fileName));
+            // UTF-8 with its byte order mark, so the browser does not guess another encoding.
             File.WriteAllText(_fileName, content ?? string.Empty, Encoding.UTF8);
         }
 
@@ -61,12 +63,27 @@ namespace LanraTec.Forms
 
         private void Startup()
         {
+            // Mono raises Load again for the new handle made below.
+            if (_started)
+            {
+                return;
+            }
+            _started = true;
             // ReportsForm shows this dialog owned by itself and closes straight after, and closing
             // an owner closes what it owns. Taking the owner's owner (the sidebar) lets the
             // download outlive ReportsForm.
             if (Owner != null)
             {
                 Owner = Owner.Owner;
+                // Under Mono the window stays tied to the first owner's window and vanishes with
+                // it; a handle made after that owner has closed belongs to the new owner only.
+                BeginInvoke(new MethodInvoker(() => this.Execute(() =>
+                {
+                    if (!IsDisposed)
+                    {
+                        RecreateHandle();
+                    }
+                }, true, _services)));
             }
             _worker.RunWorkerAsync();
         }

@@ -35,7 +35,7 @@ namespace LanraTec.Forms
         /// Shows "id - name"; an id can also be typed, for a practitioner the list does not hold.
         /// </summary>
         readonly ComboBox _practitioner = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown };
-        readonly MetroLabel _practitionerStatus = new MetroLabel { WrapToLine = true };
+        readonly MetroLabel _practitionerStatus = new MetroLabel { FontSize = MetroFramework.MetroLabelSize.Small, WrapToLine = true };
         readonly NumericUpDown _promptPollingPeriod = Number(1000);
         readonly NumericUpDown _alertPollingPeriod = Number(1000);
         readonly NumericUpDown _alertPollingCount = Number(1);
@@ -46,9 +46,8 @@ namespace LanraTec.Forms
         {
             _services = services;
             FormUtilities.Setup(this, "Settings", 620, 620);
-            StartPosition = FormStartPosition.CenterParent;
 
-            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 180));
+            _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 190));
             _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             _table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
             _environment.Items.AddRange(Enum.GetValues(typeof(CodeEnvironment)).Cast<object>().ToArray());
@@ -64,6 +63,7 @@ namespace LanraTec.Forms
             Add("Update address", _updateUrl);
             Add("Practitioner", _practitioner, FormUtilities.CreateButton("&Load", LoadButtonClick));
             Add(string.Empty, _practitionerStatus);
+            _table.SetColumnSpan(_practitionerStatus, 2);
             Add("Prompt polling period (ms)", _promptPollingPeriod);
             Add("Alert polling period (ms)", _alertPollingPeriod);
             Add("Alert polling count", _alertPollingCount);
@@ -249,7 +249,7 @@ namespace LanraTec.Forms
         {
             var row = _table.RowCount++;
             _table.RowStyles.Add(new RowStyle(SizeType.Absolute, 30));
-            _table.Controls.Add(new MetroLabel { Text = label, Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleLeft }, 0, row);
+            _table.Controls.Add(new MetroLabel { Text = label, FontSize = MetroFramework.MetroLabelSize.Small, Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleLeft }, 0, row);
             if (editor is MetroTextBox || editor is ComboBox || editor is MetroLabel)
             {
                 editor.Dock = DockStyle.Fill;

@@ -131,8 +131,9 @@ namespace BrightIdeasSoftware
                 e.Bounds.Y + (e.Bounds.Height - size.Height) / 2, size.Width, size.Height);
             bounds.Intersect(e.Bounds);
             var disabled = e.Item is OLVListItem item && _disabled.Contains(item.RowObject);
-            ButtonRenderer.DrawButton(e.Graphics, bounds, e.SubItem.Text, Font, false,
-                disabled ? PushButtonState.Disabled : PushButtonState.Normal);
+            ButtonRenderer.DrawButton(e.Graphics, bounds, disabled ? PushButtonState.Disabled : PushButtonState.Normal);
+            TextRenderer.DrawText(e.Graphics, e.SubItem.Text, Font, bounds, disabled ? SystemColors.GrayText : SystemColors.ControlText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             base.OnDrawSubItem(e);
         }
 

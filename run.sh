@@ -1,0 +1,29 @@
+#!/usr/bin/env bash
+# Starts LanraTec Desktop the way a user runs it: the LanraTec API stand-in on 127.0.0.1, the
+# practice software stand-in, then the program under Mono (under Xvfb when there is no display).
+# LANRATEC_API_PORT picks the stand-in's port (5080 by default, the program's default ApiUrl).
+set -euo pipefail
+cd "$(dirname "$0")"
+port="${LANRATEC_API_PORT:-5080}"
+dotnet build src/LanraTec.Desktop.csproj -nologo -v q
+dotnet build stubs/LanraTecApi/LanraTecApi.csproj -nologo -v q
+dotnet build stubs/PracticeSoftware/PracticeSoftware.csproj -nologo -v q
+
+run() {
+    # The stand-in keeps its data in the copy beside its exe, so the shipped data.json stays as it is.
+    mono stubs/LanraTecApi/bin/Debug/net48/LanraTecApi.exe "$port" &
+    api=$!
+    # The practice software runs through its launcher, so its process has the name the desktop looks for.
+    stubs/PracticeSoftware/bin/Debug/net48/BestPractice stubs/PracticeSoftware/bin/Debug/net48/BestPractice.exe "http://127.0.0.1:$port" &
+    practice=$!
+    trap 'kill $api $practice 2>/dev/null || true' EXIT
+    mono src/bin/Debug/net48/LanraTec.Desktop.exe
+}
+
+if [ -n "${DISPLAY:-}" ]; then
+    run
+else
+    export -f run
+    export port
+    xvfb-run -a -s "-screen 0 1280x800x24" bash -c run
+fi
