@@ -1498,6 +1498,12 @@ namespace LanraTec.Desktop.Forms
                     updateUrl = "https://updates-dev.example/installers/releases";
                 }
 
+                // A configured feed (a folder or an address) takes the place of the one picked above.
+                if (!string.IsNullOrEmpty(Program.Services.DesktopSettings.UpdateUrl))
+                {
+                    updateUrl = Program.Services.DesktopSettings.UpdateUrl;
+                }
+
                 OnStatusChanged($"Update URL is {updateUrl}");
                 using (var manager = new UpdateManager(updateUrl, null, null, null))
                 {
