@@ -578,9 +578,9 @@ namespace LanraTec.Desktop.Forms
         private void ClearKeywordFilterClick(object sender, EventArgs e)
         {
             FilterReports(string.Empty);
-            // After clearing the filter, the hidden first item is selected so that no visible
-            // keyword item remains selected.
-            KeywordsPanel.Controls[0].Select();
+            // After clearing the filter, the hidden first item is checked so that no visible
+            // keyword item remains checked.
+            ((MetroRadioButton)KeywordsPanel.Controls[0]).Checked = true;
         }
     }
 }
