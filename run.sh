@@ -5,6 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 port="${LANRATEC_API_PORT:-5080}"
+export FONTCONFIG_FILE="$PWD/fonts.conf"
 dotnet build src/LanraTec.Desktop.csproj -nologo -v q
 dotnet build stubs/LanraTecApi/LanraTecApi.csproj -nologo -v q
 dotnet build stubs/PracticeSoftware/PracticeSoftware.csproj -nologo -v q
