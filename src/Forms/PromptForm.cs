@@ -145,7 +145,8 @@ namespace LanraTec.Desktop.Forms
             AutoScaleMode = AutoScaleMode.Font;
             BorderStyle = MetroFormBorderStyle.FixedSingle;
             CausesValidation = false;
-            ClientSize = new Size(460, 300);
+            // Wide enough for six 70 px response buttons in a row beside the scroll bar.
+            ClientSize = new Size(520, 300);
             ContextMenuStrip = PromptContextMenuStrip;
             Controls.Add(BodyFlowLayoutPanel);
             Font = new Font("Segoe UI", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
