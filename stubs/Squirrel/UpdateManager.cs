@@ -74,7 +74,10 @@ namespace Squirrel
             _packages = Path.Combine(rootDirectory ?? ProgramFolder, "packages");
         }
 
-        private static string ProgramFolder => Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+        // A host without an entry assembly (a test runner's domain) counts as this assembly.
+        private static Assembly Program => Assembly.GetEntryAssembly() ?? typeof(UpdateManager).Assembly;
+
+        private static string ProgramFolder => Path.GetDirectoryName(Program.Location);
 
         private bool IsHttp => _feed.StartsWith("http://", StringComparison.OrdinalIgnoreCase) ||
                                _feed.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
@@ -85,7 +88,12 @@ namespace Squirrel
             var releases = IsHttp
                 ? await Http.GetStringAsync(_feed + "/RELEASES").ConfigureAwait(false)
                 : File.ReadAllText(Path.Combine(_feed, "RELEASES"));
-            var current = Normalize(Assembly.GetEntryAssembly().GetName().Version);
+            // A package fetched earlier stands for the release the installer puts in place, so the program
+            // that restarts after an update is not offered the same release again.
+            var fetched = Directory.Exists(_packages)
+                ? Directory.GetFiles(_packages, "*-full.nupkg").Select(file => ReleaseEntry.Parse("- " + Path.GetFileName(file) + " 0").Version)
+                : Enumerable.Empty<Version>();
+            var current = fetched.Concat(new[] { Program.GetName().Version }).Select(Normalize).Max();
             var info = new UpdateInfo();
             // A delta needs the installed full package to apply against, which this stand-in does not keep,
             // so only full packages count.
@@ -143,7 +151,7 @@ namespace Squirrel
         /// </summary>
         public static void RestartApp(string exeToStart)
         {
-            var exe = Path.Combine(ProgramFolder, exeToStart ?? Path.GetFileName(Assembly.GetEntryAssembly().Location));
+            var exe = Path.Combine(ProgramFolder, exeToStart ?? Path.GetFileName(Program.Location));
             var start = Type.GetType("Mono.Runtime") != null
                 ? new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName, "\"" + exe + "\"")
                 : new ProcessStartInfo(exe);
