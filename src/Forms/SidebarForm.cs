@@ -432,7 +432,7 @@ namespace LanraTec.Desktop.Forms
                 _practiceStopped = true;
                 _stoppedMessage = _practiceSetupMessage;
                 SidebarToolTip.SetToolTip(this.ReportsTile, $"Show Reports Screen\n{_stoppedMessage}");
-                SidebarToolTip.SetToolTip(this.AlertsTile, $"Show Alerts History\n{_stoppedMessage}.");
+                SidebarToolTip.SetToolTip(this.AlertsTile, $"Show Alerts History\n{_stoppedMessage}");
                 // In high-contrast mode every state uses WindowText, so the tile colour no longer
                 // shows the status. Only the tooltip text distinguishes the states then.
                 LanraTecTile.BackColor = SystemInformation.HighContrast ? SystemColors.WindowText : MetroColors.Silver;
@@ -481,7 +481,7 @@ namespace LanraTec.Desktop.Forms
                 _practiceStopped = true;
                 _stoppedMessage = _practiceStoppedMessage;
                 SidebarToolTip.SetToolTip(this.ReportsTile, $"Show Reports Screen\n{_stoppedMessage}");
-                SidebarToolTip.SetToolTip(this.AlertsTile, $"Show Alerts History\n{_stoppedMessage}.");
+                SidebarToolTip.SetToolTip(this.AlertsTile, $"Show Alerts History\n{_stoppedMessage}");
                 LanraTecTile.BackColor = SystemInformation.HighContrast ? SystemColors.WindowText : MetroColors.Red;
                 ReportsTile.BackColor = SystemInformation.HighContrast ? SystemColors.WindowText : MetroColors.Red;
                 AlertsTile.BackColor = SystemInformation.HighContrast ? SystemColors.WindowText : MetroColors.Red;
