@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -9,6 +11,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LanraTec.Desktop;
 using LanraTec.Services;
+using Newtonsoft.Json.Linq;
 using NUnit.Framework;
 
 namespace LanraTec.Desktop.Tests
@@ -22,7 +25,8 @@ namespace LanraTec.Desktop.Tests
     public class StandIns
     {
         public const string Token = "3c7e9a41-5b2d-4f86-9e10-b8d2c6a4f173";
-        static Process _api, _practice;
+        static readonly List<Process> _processes = new List<Process>();
+        static readonly Dictionary<string, string> _variants = new Dictionary<string, string>();
 
         public static string Root { get; } = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory, "..", "..", "..", ".."));
         public static string Folder { get; private set; }
@@ -40,26 +44,16 @@ namespace LanraTec.Desktop.Tests
             Environment.SetEnvironmentVariable("HOME", Folder);
             var data = Path.Combine(Folder, "data.json");
             File.Copy(Path.Combine(Root, "stubs", "LanraTecApi", "data.json"), data);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            ApiUrl = $"http://127.0.0.1:{port}";
-
-            _api = Start("mono", $"\"{Path.Combine(Root, "stubs", "LanraTecApi", "bin", "Debug", "net48", "LanraTecApi.exe")}\" {port} \"{data}\"");
+            ApiUrl = StartApi(data);
             var practice = Path.Combine(Root, "stubs", "PracticeSoftware", "bin", "Debug", "net48", "BestPractice");
-            _practice = Start(practice, $"\"{practice}.exe\" {ApiUrl}");
-            for (var i = 0; i < 100 && Api("desktop/GetPing", "{}") == null; i++)
-            {
-                Thread.Sleep(100);
-            }
+            _processes.Add(Start(practice, $"\"{practice}.exe\" {ApiUrl}"));
             Program.Services = NewServices();
         }
 
         [OneTimeTearDown]
         public void Stop()
         {
-            foreach (var process in new[] { _api, _practice })
+            foreach (var process in _processes)
             {
                 try { process.Kill(); } catch (InvalidOperationException) { }
             }
@@ -67,7 +61,51 @@ namespace LanraTec.Desktop.Tests
 
         static Process Start(string fileName, string arguments)
         {
-            return Process.Start(new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            var process = Process.Start(new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            // Drained, or a full pipe would stop the stand-in at its next log line.
+            process.BeginOutputReadLine();
+            return process;
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Starts an API stand-in on a free port with the given data file; its address once it answers.
+        /// </summary>
+        static string StartApi(string data)
+        {
+            var port = FreePort();
+            var url = $"http://127.0.0.1:{port}";
+            _processes.Add(Start("mono", $"\"{Path.Combine(Root, "stubs", "LanraTecApi", "bin", "Debug", "net48", "LanraTecApi.exe")}\" {port} \"{data}\""));
+            for (var i = 0; i < 100 && Api("desktop/GetPing", "{}", url) == null; i++)
+            {
+                Thread.Sleep(100);
+            }
+            return url;
+        }
+
+        /// <summary>
+        /// The address of another API stand-in whose copy of the shipped data has the practice changed
+        /// by the given JSON (e.g. {"Stopped":true}): the states the shipped data has not. One per change.
+        /// </summary>
+        public static string Variant(string practice)
+        {
+            if (!_variants.TryGetValue(practice, out var url))
+            {
+                var data = JObject.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "LanraTecApi", "data.json")));
+                ((JObject)data["Practice"]).Merge(JObject.Parse(practice), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+                var file = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".json");
+                File.WriteAllText(file, data.ToString());
+                _variants[practice] = url = StartApi(file);
+            }
+            return url;
         }
 
         /// <summary>
@@ -94,7 +132,7 @@ namespace LanraTec.Desktop.Tests
         /// <summary>
         /// Posts straight to the API stand-in (as the practice software does); null when it does not answer.
         /// </summary>
-        public static string Api(string path, string json)
+        public static string Api(string path, string json, string url = null)
         {
             try
             {
@@ -102,7 +140,7 @@ namespace LanraTec.Desktop.Tests
                 {
                     client.Headers["PracticeToken"] = Token;
                     client.Headers[HttpRequestHeader.ContentType] = "application/json";
-                    return client.UploadString($"{ApiUrl}/{path}", json);
+                    return client.UploadString($"{url ?? ApiUrl}/{path}", json);
                 }
             }
             catch (WebException)
@@ -168,5 +206,75 @@ namespace LanraTec.Desktop.Tests
             }
             Application.DoEvents();
         }
+    }
+    /// <summary>
+    /// Answers each modal window (a message box or a dialog) that opens while it lives, on that window's
+    /// own thread, and keeps the text it showed: ShowDialog would otherwise block the test that opened it.
+    /// </summary>
+    public sealed class Modal : IDisposable
+    {
+        readonly Action<Form> _answer;
+        readonly System.Threading.Timer _timer;
+        readonly HashSet<Form> _seen = new HashSet<Form>();
+        readonly List<string> _texts = new List<string>();
+
+        public Modal(DialogResult result)
+            : this(form => form.DialogResult = result)
+        {
+        }
+
+        public Modal(Action<Form> answer)
+        {
+            _answer = answer;
+            _timer = new System.Threading.Timer(state => Poll(), null, 100, 100);
+        }
+
+        /// <summary>
+        /// What each answered window showed: a message box's message, else the window's title.
+        /// </summary>
+        public string[] Texts
+        {
+            get { lock (_texts) return _texts.ToArray(); }
+        }
+
+        void Poll()
+        {
+            try
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(form => form.Modal && form.Visible && form.IsHandleCreated).ToArray())
+                {
+                    lock (_seen)
+                    {
+                        if (!_seen.Add(form))
+                            continue;
+                    }
+                    form.BeginInvoke(new MethodInvoker(() => Answer(form)));
+                }
+            }
+            catch (Exception)
+            {
+                // The forms changed while they were read (a timer's thread must not throw); the next
+                // tick reads them again.
+            }
+        }
+
+        void Answer(Form form)
+        {
+            var text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as string;
+            lock (_texts) _texts.Add(text ?? form.Text);
+            try
+            {
+                _answer(form);
+            }
+            catch (Exception exception)
+            {
+                // A failed answer must not leave the test blocked behind the window; its text shows
+                // in the test's failure.
+                lock (_texts) _texts.Add(exception.ToString());
+                form.DialogResult = DialogResult.Cancel;
+            }
+        }
+
+        public void Dispose() => _timer.Dispose();
     }
 }
