@@ -5,4 +5,5 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/LanraTec.Desktop.Tests.csproj -nologo -v q
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/nunit.consolerunner/3.16.3/tools/nunit3-console.exe"
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/LanraTec.Desktop.Tests.dll --noresult
+# A fresh home, so the reports the tests write land there and not in the user's documents.
+HOME="$(mktemp -d)" xvfb-run -a mono "$runner" tests/bin/Debug/net48/LanraTec.Desktop.Tests.dll --noresult

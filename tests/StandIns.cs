@@ -40,8 +40,6 @@ namespace LanraTec.Desktop.Tests
             Directory.CreateDirectory(Folder);
             Directory.CreateDirectory(Feed);
             File.WriteAllText(Path.Combine(Feed, "RELEASES"), string.Empty);
-            // Documents/LanraTec/Reports and the settings land in the test folder, not the user's.
-            Environment.SetEnvironmentVariable("HOME", Folder);
             var data = Path.Combine(Folder, "data.json");
             File.Copy(Path.Combine(Root, "stubs", "LanraTecApi", "data.json"), data);
             ApiUrl = StartApi(data);
