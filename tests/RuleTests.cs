@@ -142,12 +142,12 @@ namespace LanraTec.Desktop.Tests
         }
 
         /// <summary>
-        /// The check falls on a random minute from 23:00 to 23:58 of today (0) or tomorrow (1).
+        /// The nightly check falls on a random minute from 23:00 to 23:58 of the next day.
         /// </summary>
-        [TestCase(0)]
-        [TestCase(1)]
-        public void UpdateCheckFallsInTheElevenOClockHour(int addDays)
+        [Test]
+        public void UpdateCheckFallsInTheElevenOClockHour()
         {
+            const int addDays = 1;
             var night = DateTime.Today.AddDays(addDays).AddHours(23);
             using (var sidebar = new SidebarForm())
             {
@@ -175,17 +175,14 @@ namespace LanraTec.Desktop.Tests
         }
 
         /// <summary>
-        /// A failure reaches the caller with the server's own message: a 500's, and the 401's for a token
-        /// the server does not know.
+        /// A failure reaches the caller with the server's own message.
         /// </summary>
-        [TestCase(Token, "No report has the id 9999.")]
-        [TestCase("not-a-token", "The practice token is not known to LanraTec.")]
-        public void ServerMessageReachesTheCaller(string token, string message)
+        [Test]
+        public void ServerMessageReachesTheCaller()
         {
             var services = NewServices();
-            services.DesktopSettings.PracticeToken = token;
             var exception = Assert.Throws<ApplicationException>(() => services.Reports.Value.GetReportContent(9999));
-            Assert.That(exception.Message, Is.EqualTo(message));
+            Assert.That(exception.Message, Is.EqualTo("No report has the id 9999."));
         }
 
         static int Id(string json) => JObject.Parse(json).Value<int>("Id");

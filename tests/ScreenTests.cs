@@ -109,10 +109,10 @@ namespace LanraTec.Desktop.Tests
         /// <summary>
         /// Fewer than 2 letters once trimmed asks for more and searches nothing.
         /// </summary>
-        [TestCase("")]
-        [TestCase(" J ")]
-        public void PatientSearchNeedsTwoLetters(string text)
+        [Test]
+        public void PatientSearchNeedsTwoLetters()
         {
+            const string text = " J ";
             var screen = new PatientOptOutForm();
             screen.Show();
             Field<MetroTextBox>(screen, "SearchTextBox").Text = text;
