@@ -52,13 +52,7 @@ namespace LanraTec.Desktop.Forms
 
         private void FitToContent()
         {
-            // The window grows with its prompts up to the working area; beyond that it scrolls.
-            PerformLayout();
-            var area = Screen.FromControl(this).WorkingArea;
-            var content = BodyFlowLayoutPanel.Controls.Cast<Control>().Sum(control => control.Height + control.Margin.Vertical);
-            Height = Math.Min(area.Height, Height - BodyFlowLayoutPanel.Height + content);
-            // Bottom-right, 64 px in from the edge so the sidebar stays uncovered.
-            Location = new Point(area.Right - Width - 64, area.Bottom - Height);
+            FormUtilities.FitToContent(this, BodyFlowLayoutPanel);
         }
 
         private void Startup()

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using LanraTec.Common.Status;
 using LanraTec.Desktop;
@@ -96,6 +97,19 @@ namespace LanraTec.Forms
             }
             new DesktopService(settings).EnableThirdPartySupport();
             return true;
+        }
+
+        /// <summary>
+        /// Grows a window with the content of its body up to the working area (beyond that the body
+        /// scrolls) and places it bottom-right, 64 px in from the edge so the sidebar stays uncovered.
+        /// </summary>
+        internal static void FitToContent(Form form, Panel body)
+        {
+            form.PerformLayout();
+            var area = Screen.FromControl(form).WorkingArea;
+            var content = body.Controls.Cast<Control>().Sum(control => control.Height + control.Margin.Vertical);
+            form.Height = Math.Min(area.Height, form.Height - body.Height + content);
+            form.Location = new Point(area.Right - form.Width - 64, area.Bottom - form.Height);
         }
 
         /// <summary>
