@@ -154,7 +154,8 @@ namespace LanraTec.Desktop.Tests
                 var before = DateTime.Now;
                 var interval = (int)Call(sidebar, "GetCheckForUpdateRandomTimeInterval", addDays);
                 var after = DateTime.Now;
-                Assert.That(interval, Is.InRange((night - after).TotalMilliseconds, (night.AddMinutes(58) - before).TotalMilliseconds));
+                // Less one millisecond, which the int interval may drop.
+                Assert.That(interval, Is.InRange((night - after).TotalMilliseconds - 1, (night.AddMinutes(58) - before).TotalMilliseconds));
             }
         }
 
@@ -169,7 +170,8 @@ namespace LanraTec.Desktop.Tests
             {
                 Call(sidebar, "StartCheckForUpdateTimer");
                 var interval = TimeSpan.FromMilliseconds(Field<Timer>(sidebar, "CheckForUpdateTimer").Interval);
-                Assert.That(DateTime.Now.Add(interval).Hour, Is.EqualTo(23));
+                // The int interval drops a fraction of a millisecond, so 23:00 sharp may read 22:59:59.999.
+                Assert.That(DateTime.Now.Add(interval).AddSeconds(1).Hour, Is.EqualTo(23));
                 Assert.That(interval, Is.LessThan(TimeSpan.FromHours(25)));
             }
         }
