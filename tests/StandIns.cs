@@ -213,7 +213,7 @@ namespace LanraTec.Desktop.Tests
     {
         readonly Action<Form> _answer;
         readonly System.Threading.Timer _timer;
-        readonly HashSet<Form> _seen = new HashSet<Form>();
+        readonly Dictionary<Form, int> _seen = new Dictionary<Form, int>();
         readonly List<string> _texts = new List<string>();
 
         public Modal(DialogResult result)
@@ -243,7 +243,11 @@ namespace LanraTec.Desktop.Tests
                 {
                     lock (_seen)
                     {
-                        if (!_seen.Add(form))
+                        // Answered on the third tick it is seen, as a person would: a window closed
+                        // the moment it shows can leave Mono waiting forever for it to be mapped.
+                        _seen.TryGetValue(form, out var ticks);
+                        _seen[form] = ++ticks;
+                        if (ticks != 3)
                             continue;
                     }
                     form.BeginInvoke(new MethodInvoker(() => Answer(form)));
