@@ -28,17 +28,10 @@ namespace LanraTec.Desktop.Tests
         [Test]
         public void PrescriptionOverTheThresholdRaisesAnAlertWindow()
         {
-            Program.Services = NewServices();
-            var sidebar = new SidebarForm();
-            sidebar.Show();
-            Call(sidebar, "UpdateLastPrescriptionId");
+            var sidebar = Sidebar();
             var before = Program.Services.PractitionerSettings.LastPrescriptionId;
             // Warfarin for Peter Nguyen, whose latest INR is over the rule's 4.
-            Api("practice/AddPrescription", "{\"practitionerId\":1,\"patientId\":4,\"drugNumber\":\"12904\"}");
-
-            Call(sidebar, "RefreshPrescriptions");
-
-            Assert.That(Until(() => Application.OpenForms.OfType<AlertForm>().Any()), Is.True);
+            Assert.That(Prescribe(sidebar, 4, "12904").Visible, Is.True);
             Assert.That(Program.Services.PractitionerSettings.LastPrescriptionId, Is.GreaterThan(before));
             Assert.That(Program.AlertsHistory.Last().Alert.Ok, Is.False);
         }
@@ -187,12 +180,9 @@ namespace LanraTec.Desktop.Tests
         /// </summary>
         internal static SidebarForm Sidebar()
         {
-            Program.Services = NewServices();
-            Program.Services.PractitionerSettings.AlertPollingPeriod = Program.Services.PractitionerSettings.PromptPollingPeriod = 3600000;
-            var sidebar = new SidebarForm();
-            sidebar.Show();
-            Assert.That(Until(() => Field<Timer>(sidebar, "CheckForUpdateTimer").Enabled), Is.True, "startup did not end");
-            return sidebar;
+            var services = NewServices();
+            services.PractitionerSettings.AlertPollingPeriod = services.PractitionerSettings.PromptPollingPeriod = 3600000;
+            return SidebarTests.Start(services);
         }
 
         /// <summary>
