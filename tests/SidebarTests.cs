@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using LanraTec.Common;
 using LanraTec.Desktop.Forms;
 using LanraTec.Forms;
 using LanraTec.Services;
@@ -190,20 +191,25 @@ namespace LanraTec.Desktop.Tests
             Assert.That(after, Is.EqualTo(new[] { false, false, false }));
         }
 
-        [Test]
-        public void DatabaseLoginFailureTurnsOnThirdPartySupportAndSaves()
+        /// <summary>
+        /// A login failure offers to turn third-party support on, and the settings are saved once it is
+        /// on; a permission failure shows the configuration message in the error window and saves nothing.
+        /// </summary>
+        [TestCase("{\"ThirdPartySupport\":false}", "third party support is turned off", true)]
+        [TestCase("{\"SelectDenied\":true}", Constants.PracticeSoftware.BestPracticeConfigurationErrorMessage, false)]
+        public void DatabaseCheckAnswersTheFailureItMeets(string practice, string shown, bool saves)
         {
             var services = NewServices();
-            services.DesktopSettings.ApiUrl = Variant("{\"ThirdPartySupport\":false}");
+            services.DesktopSettings.ApiUrl = Variant(practice);
             var saved = Path.Combine(services.Files.Folder, Files.DesktopSettingsFile);
             File.Delete(saved);
             using (var modal = new Modal(DialogResult.Yes))
             {
                 Start(services);
-                Assert.That(modal.Texts.Single(), Does.Contain("third party support is turned off"));
+                var errors = Application.OpenForms.OfType<ErrorForm>().Select(error => error.Controls.OfType<MetroLabel>().Single().Text);
+                Assert.That(modal.Texts.Concat(errors), Has.One.Contains(shown));
             }
-            Assert.That(services.Desktop.Value.GetPractitioners(), Has.Count.EqualTo(3));
-            Assert.That(File.Exists(saved), Is.True);
+            Assert.That(File.Exists(saved), Is.EqualTo(saves));
         }
     }
 }

@@ -371,8 +371,11 @@ namespace LanraTec.Stubs.Api
             return html.Append($"</table>{left}</body></html>\n").ToString();
         }
 
-        // The practice database answers only once Best Practice lets third parties log in.
-        static T PracticeDatabase<T>(T rows) => D.Practice.ThirdPartySupport ? rows : throw new ApplicationException("Login failed for user 'BPSRAWDATA'.");
+        // The practice database answers only once Best Practice lets third parties log in, and only while
+        // its user may read the tables (SelectDenied plays a database whose permissions were never granted).
+        static T PracticeDatabase<T>(T rows) => !D.Practice.ThirdPartySupport ? throw new ApplicationException("Login failed for user 'BPSRAWDATA'.")
+            : D.Practice.SelectDenied ? throw new ApplicationException("The SELECT permission was denied on the object 'Users', database 'BPSPatients', schema 'dbo'.")
+            : rows;
 
         static object Changed(object result = null)
         {
@@ -466,7 +469,7 @@ namespace LanraTec.Stubs.Api
         {
             public int Id;
             public string Name, Token, SoftwareVersion;
-            public bool Stopped, Test, ThirdPartySupport;
+            public bool Stopped, Test, ThirdPartySupport, SelectDenied;
             // Kept relative to now, so the extraction stays as fresh as the data says on any day.
             public double LastRunHoursAgo;
             public List<PracticeFlagModel> Flags;
