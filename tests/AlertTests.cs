@@ -203,7 +203,7 @@ namespace LanraTec.Desktop.Tests
         /// </summary>
         internal static int[] Consult(SidebarForm sidebar, params int[] patientIds)
         {
-            var ids = patientIds.Select(id => JObject.Parse(Api("practice/AddConsultation", $"{{\"practitionerId\":1,\"patientId\":{id}}}")).Value<int>("Id")).ToArray();
+            var ids = patientIds.Select(id => Id(Api("practice/AddConsultation", $"{{\"practitionerId\":1,\"patientId\":{id}}}"))).ToArray();
             // Past the first-poll baseline, so exactly these are fetched.
             Program.Services.PractitionerSettings.LastConsultationId = ids[0] - 1;
             Call(sidebar, "RefreshConsultations");

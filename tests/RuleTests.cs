@@ -7,7 +7,6 @@ using LanraTec.Models.Prompts;
 using LanraTec.Services;
 using MetroFramework;
 using MetroFramework.Controls;
-using Newtonsoft.Json.Linq;
 using NUnit.Framework;
 using static LanraTec.Desktop.Tests.StandIns;
 
@@ -186,7 +185,5 @@ namespace LanraTec.Desktop.Tests
             var exception = Assert.Throws<ApplicationException>(() => services.Reports.Value.GetReportContent(9999));
             Assert.That(exception.Message, Is.EqualTo("No report has the id 9999."));
         }
-
-        static int Id(string json) => JObject.Parse(json).Value<int>("Id");
     }
 }

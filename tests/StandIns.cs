@@ -148,6 +148,11 @@ namespace LanraTec.Desktop.Tests
         }
 
         /// <summary>
+        /// The id of the record that the practice software's call to the stand-in answered.
+        /// </summary>
+        public static int Id(string json) => JObject.Parse(json).Value<int>("Id");
+
+        /// <summary>
         /// Calls a private member of the program's own forms, as their event wiring does.
         /// </summary>
         public static object Call(object target, string method, params object[] args)
