@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -120,6 +121,12 @@ namespace LanraTec.Desktop.Tests
             Assert.That(AlertOptOut(5), Is.True);
             Assert.That(DoubleClick(screen, "UserAlertsListViewMouseDoubleClick", mine, row), Does.Contain("has been Opted In"));
             Assert.That(AlertOptOut(5), Is.False);
+
+            // Closed after its history was loaded again, the screen is called by no alert.
+            Call(screen, "RefreshToolStripMenuItemClick", null, EventArgs.Empty);
+            Assert.That(Until(() => !Field<BackgroundWorker>(screen, "UserAlertsBackgroundWorker").IsBusy), Is.True);
+            screen.Close();
+            Assert.That(Handlers(alert), Has.No.Member(screen));
         }
 
         /// <summary>
@@ -210,6 +217,12 @@ namespace LanraTec.Desktop.Tests
             Assert.That(Until(() => ids.All(id => Program.PromptsHistory.Any(prompts => prompts.Id == id))), Is.True, "not polled");
             return ids;
         }
+
+        /// <summary>
+        /// The objects whose handlers an alert or a prompt calls when its action changes.
+        /// </summary>
+        internal static IEnumerable<object> Handlers(object model) =>
+            Field<EventHandler>(model, "ActionChanged")?.GetInvocationList().Select(handler => handler.Target) ?? Enumerable.Empty<object>();
 
         internal static IEnumerable<T> Controls<T>(Control parent) where T : Control =>
             parent.Controls.Cast<Control>().SelectMany(control => control is T found ? new[] { found } : Controls<T>(control));

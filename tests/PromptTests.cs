@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Forms;
 using LanraTec.Common.Encryption;
@@ -31,6 +32,14 @@ namespace LanraTec.Desktop.Tests
             var window = Window(id);
             Assert.That(Controls<PromptControl>(window).Select(panel => Prompt(panel).Prompt.PromptId), Is.EquivalentTo(new[] { 3, 4, 5 }));
             Assert.That(Program.PromptsHistory.Last().Id, Is.EqualTo(id));
+
+            // A consultation that comes without a patient gets no prompts, and the Prompts screen lists it.
+            var prompts = new Collection<ConsultationPromptsModel>();
+            Call(sidebar, "GetConsultationPrompts", new ConsultationModel { Id = -2, Date = DateTime.Now, Practitioner = new PractitionerModel { Id = 1 } }, prompts);
+            Call(sidebar, "ShowConsultationPrompt", prompts.Single());
+            Call(sidebar, "PromptsTileClick", null, EventArgs.Empty);
+            var history = Field<ListView>(Application.OpenForms.OfType<PromptsForm>().Single(), "PromptsHistoryListView");
+            Assert.That(history.Items.Cast<ListViewItem>().Single(row => ((ConsultationPromptsModel)row.Tag).Id == -2).SubItems[3].Text, Is.EqualTo("No Prompts"));
         }
 
         [Test]
@@ -83,6 +92,10 @@ namespace LanraTec.Desktop.Tests
             Assert.That(PromptOptOut(2), Is.True);
             Assert.That(DoubleClick(screen, "UserPromptsListViewMouseDoubleClick", mine, bowel), Does.Contain("has been Opted In"));
             Assert.That(PromptOptOut(2), Is.False);
+
+            // Once closed, the screen is called by no prompt of the history.
+            screen.Close();
+            Assert.That(Program.PromptsHistory.SelectMany(consultation => consultation.Prompts).SelectMany(Handlers), Has.No.Member(screen));
         }
 
         /// <summary>

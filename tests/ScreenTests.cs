@@ -8,6 +8,7 @@ using BrightIdeasSoftware;
 using LanraTec.Desktop.Controls;
 using LanraTec.Desktop.Forms;
 using LanraTec.Forms;
+using LanraTec.Models.Data;
 using MetroFramework.Controls;
 using Newtonsoft.Json.Linq;
 using NUnit.Framework;
@@ -29,7 +30,8 @@ namespace LanraTec.Desktop.Tests
         [Test]
         public void ReportsScreenGroupsDescribesAndWritesAReportAsHtml()
         {
-            Call(Sidebar(), "ReportsTileClick", null, EventArgs.Empty);
+            var sidebar = Sidebar();
+            Call(sidebar, "ReportsTileClick", null, EventArgs.Empty);
             var screen = Application.OpenForms.OfType<ReportsForm>().Single();
             var list = Reports(screen);
             Assert.That(list.Groups.Cast<ListViewGroup>().Select(group => group.Header + " " + group.Items.Count), Is.EqualTo(new[] { "Clinical 2", "Medication 2", "Practice 1" }));
@@ -45,6 +47,9 @@ namespace LanraTec.Desktop.Tests
             try
             {
                 DoubleClick(screen, "PatientReportsListViewMouseDoubleClick", list, report);
+                // The screen has closed; the dialog that writes the report, owned by the sidebar, has not.
+                Assert.That(screen.IsDisposed, Is.True);
+                Assert.That(Application.OpenForms.OfType<ProgressDialog>().Single().Owner, Is.SameAs(sidebar));
                 Assert.That(Until(() => !Application.OpenForms.OfType<ProgressDialog>().Any()), Is.True);
                 var file = Directory.GetFiles(Path.Combine(documents, "Reports")).Except(before).Single();
                 Assert.That(Path.GetFileName(file), Does.EndWith(" eGFR below 60 - Riverside Family Practice.html"));
@@ -60,7 +65,8 @@ namespace LanraTec.Desktop.Tests
         }
 
         /// <summary>
-        /// A keyword keeps the reports that have it and enables Clear; Clear shows every report again.
+        /// A refresh rebuilds the keyword items; a keyword keeps the reports that have it and enables
+        /// Clear; Clear shows every report again.
         /// </summary>
         [Test]
         public void KeywordFilterKeepsTheReportsWithItUntilCleared()
@@ -69,6 +75,13 @@ namespace LanraTec.Desktop.Tests
             screen.Show();
             var list = Reports(screen);
             var clear = Field<MetroButton>(screen, "ClearKeywordFilterButton");
+            var keywords = Field<FlowLayoutPanel>(screen, "KeywordsPanel").Controls;
+            var loaded = keywords.Cast<Control>().Select(item => item.Text).ToList();
+
+            Call(screen, "RefreshToolStripMenuItemClick", null, EventArgs.Empty);
+            Assert.That(Until(() => !Field<BackgroundWorker>(screen, "ReportsBackgroundWorker").IsBusy), Is.True);
+            Assert.That(Application.OpenForms.OfType<ErrorForm>(), Is.Empty);
+            Assert.That(keywords.Cast<Control>().Select(item => item.Text), Is.EqualTo(loaded));
 
             Call(screen, "Item_Click", Field<FlowLayoutPanel>(screen, "KeywordsPanel").Controls.Cast<Control>().Single(item => item.Text == "Pathology"), EventArgs.Empty);
             Assert.That(list.Items.Cast<ListViewItem>().Select(item => item.Text), Is.EquivalentTo(new[] { "HbA1c above 8%", "eGFR below 60" }));
@@ -80,17 +93,24 @@ namespace LanraTec.Desktop.Tests
         }
 
         /// <summary>
-        /// Each button flips its own sharing option, saves it with the service and redraws the row.
+        /// Each button flips its own sharing option, saves it with the service and redraws the row. A
+        /// patient with no stored option (null) shows as opted in and is opted out.
         /// </summary>
-        [TestCase(1, "LanraTecOptOut")]
-        [TestCase(2, "DoNotLinkMyData")]
-        [TestCase(3, "DoNotAllowSecondaryUsage")]
-        public void PatientDataOptionButtonTogglesAndSavesTheSharingState(int column, string option)
+        [TestCase(1, "LanraTecOptOut", true)]
+        [TestCase(2, "DoNotLinkMyData", true)]
+        [TestCase(3, "DoNotAllowSecondaryUsage", true)]
+        [TestCase(1, "LanraTecOptOut", false)]
+        public void PatientDataOptionButtonTogglesAndSavesTheSharingState(int column, string option, bool stored)
         {
             Call(Sidebar(), "PatientOptOutTileClick", null, EventArgs.Empty);
             var screen = Application.OpenForms.OfType<PatientOptOutForm>().Single();
             var row = Search(screen, "Chen").Single();
-            var before = Patient(10).Value<bool>(option);
+            var before = stored && Patient(10).Value<bool>(option);
+            if (!stored)
+            {
+                typeof(PatientOptOutDetailModel).GetProperty(option).SetValue(row.RowObject, null);
+                Field<ObjectListView>(screen, "PatientsListView").RefreshObject(row.RowObject);
+            }
             Assert.That(row.SubItems[column].Text, Is.EqualTo(before ? "Opted Out" : "Opted In"));
 
             string message;

@@ -77,7 +77,12 @@ namespace LanraTec.Desktop.Tests
             Assert.That(sidebar.Location, Is.EqualTo(new Point(from.X + 20, from.Y + 15)));
 
             Call(sidebar, "LanraTecTileMouseDown", tile, new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0));
-            Assert.That(Until(() => Field<ContextMenuStrip>(sidebar, "NotifyIconContextMenuStrip").Visible), Is.True, "menu");
+            var menu = Field<ContextMenuStrip>(sidebar, "NotifyIconContextMenuStrip");
+            Assert.That(Until(() => menu.Visible), Is.True, "menu");
+            // The menu takes the right button's release; the mouse moving on does not drag the sidebar.
+            menu.Close();
+            Call(sidebar, "LanraTecTileMouseMove", tile, new MouseEventArgs(MouseButtons.None, 0, 60, 60, 0));
+            Assert.That(sidebar.Location, Is.EqualTo(new Point(from.X + 20, from.Y + 15)));
         }
 
         [Test]

@@ -140,9 +140,6 @@ namespace LanraTec.Desktop.Controls
                 return;
             }
 
-            // The response is stored locally before it is posted. If the post throws, the prompt
-            // still holds the new action, but UpdateAction is skipped.
-            _prompt.Action = action;
             var actionModel = new ActionPromptModel
             {
                 ActionId = action.Id,
@@ -154,6 +151,9 @@ namespace LanraTec.Desktop.Controls
 
             Program.Services.Desktop.Value.PromptAction(actionModel);
 
+            // The response is stored locally only once it has been posted, so a post that throws
+            // leaves the prompt unanswered.
+            _prompt.Action = action;
             UpdateAction();
         }
 
@@ -305,9 +305,10 @@ namespace LanraTec.Desktop.Controls
             {
                 ReferencesListView.Visible = true;
                 // The list has scrolling turned off, so it must be sized to fit every row. The
-                // height is 8 pixels of border plus the header row plus one row per item. For
-                // example, with 17-pixel rows and 3 items: 8 + 17 + 51 = 76.
-                ReferencesListView.Height = 8 + ReferencesListView.TopItem.Bounds.Height + (ReferencesListView.Items[0].Bounds.Height * ReferencesListView.Items.Count);
+                // height is 8 pixels of border plus the header row (the first row starts below it)
+                // plus one row per item. For example, with a 24-pixel header, 17-pixel rows and 3
+                // items: 8 + 24 + 51 = 83.
+                ReferencesListView.Height = 8 + ReferencesListView.Items[0].Bounds.Top + (ReferencesListView.Items[0].Bounds.Height * ReferencesListView.Items.Count);
             }
             else
             {
@@ -526,6 +527,10 @@ namespace LanraTec.Desktop.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _borderPen?.Dispose();
             }
             base.Dispose(disposing);
         }

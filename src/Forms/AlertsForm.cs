@@ -139,7 +139,10 @@ namespace LanraTec.Desktop.Forms
 
                 SetupListViewItem(item, prescriptionAlert);
 
-                // Action changes on this alert are routed to UpdateAlert, which redraws its row.
+                // Action changes on this alert are routed to UpdateAlert, which redraws its row. The
+                // list is rebuilt on every reload, so the handler is removed before it is added, and
+                // Shutdown's one removal per alert leaves none behind.
+                prescriptionAlert.ActionChanged -= ActionChanged;
                 prescriptionAlert.ActionChanged += ActionChanged;
 
                 // Items are sorted oldest first and each is inserted at index 0, so the newest
@@ -212,7 +215,7 @@ namespace LanraTec.Desktop.Forms
             // Places the form 64 px from the right edge with its bottom on the working area's
             // bottom. For example, a 1920x1040 area and a 1000x464 form give a location of (856,
             // 576).
-            Location = new Point(_screen.Width - Width - 64, _screen.Height - Height);
+            Location = new Point(_screen.Right - Width - 64, _screen.Bottom - Height);
         }
 
         private void SetupListViewItem(ListViewItem item, PrescriptionAlertModel prescriptionAlert)
@@ -297,10 +300,19 @@ namespace LanraTec.Desktop.Forms
             if (optout == null)
                 return;
 
-            // The flag is flipped before saving, so the server receives the new state.
+            // The flag is flipped before saving, so the server receives the new state. A failed
+            // save flips it back, so the entry keeps the state its row shows.
             optout.OptOut = !optout.OptOut;
 
-            Program.Services.Desktop.Value.SetUserAlertOptOut(optout);
+            try
+            {
+                Program.Services.Desktop.Value.SetUserAlertOptOut(optout);
+            }
+            catch
+            {
+                optout.OptOut = !optout.OptOut;
+                throw;
+            }
 
             string message;
 

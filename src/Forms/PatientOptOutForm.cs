@@ -128,8 +128,9 @@ namespace LanraTec.Desktop.Forms
 
         void SearchBackgroundWorkerDoWork(object sender, DoWorkEventArgs e)
         {
-            // The search text is trimmed the same way Search validated it.
-            e.Result = GetPatients(SearchTextBox.Text.Trim());
+            // Search hands over the trimmed text it validated, so this worker thread reads no
+            // control.
+            e.Result = GetPatients((string)e.Argument);
         }
 
         void SearchBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -174,13 +175,17 @@ namespace LanraTec.Desktop.Forms
                 }
             }
 
-            // On failure the list stays cleared and hidden, and the search controls are re-enabled
-            // so the user can try again.
+            // On failure the list stays cleared and hidden, the error is shown, and the search
+            // controls are re-enabled so the user can try again.
             if (e.Error != null || patients == null)
             {
                 SearchProgressBar.Visible = false;
                 SearchButton.Enabled = true;
                 SearchTextBox.Enabled = true;
+                if (e.Error != null)
+                {
+                    new ErrorForm(e.Error, string.Empty, false).Show(this);
+                }
                 return;
             }
 
@@ -282,15 +287,16 @@ namespace LanraTec.Desktop.Forms
                 return;
             }
 
-            // Toggle the existing state.
-            patient.LanraTecOptOut = !patient.LanraTecOptOut.Value;
+            // Toggle the existing state. No stored record (null) counts as opted in, as the row
+            // shows it, and the row only takes the new state once the service has saved it.
             var optOutPatient = new Models.Patients.PatientOptOutModel
                                 {
-                                    OptOut = patient.LanraTecOptOut.Value,
+                                    OptOut = !patient.LanraTecOptOut.GetValueOrDefault(),
                                     EncryptedId = patient.EID
                                 };
 
             Program.Services.Desktop.Value.SetPatientOptOut(optOutPatient);
+            patient.LanraTecOptOut = optOutPatient.OptOut;
 
             // Sets the same colours as FormatRow, and keeps the high-contrast fallback to
             // WindowText instead of red.
@@ -343,7 +349,7 @@ namespace LanraTec.Desktop.Forms
                 // Lets the progress bar and the disabled controls paint before the background
                 // search starts.
                 Application.DoEvents();
-                SearchBackgroundWorker.RunWorkerAsync();
+                SearchBackgroundWorker.RunWorkerAsync(value);
             }
         }
 
@@ -352,7 +358,7 @@ namespace LanraTec.Desktop.Forms
             _screen = Screen.FromControl(this).WorkingArea;
             // Places the form against the bottom of the working area, 64 px in from the right
             // edge. For a 1920×1040 area and a 940×470 form, the location is (916, 570).
-            Location = new Point(_screen.Width - Width - 64, _screen.Height - Height);
+            Location = new Point(_screen.Right - Width - 64, _screen.Bottom - Height);
             // The button settings are applied at load, after InitializeComponent. The designer
             // only sets ButtonSizing on these columns.
             OptInOutColumn.IsButton = true;
@@ -372,15 +378,16 @@ namespace LanraTec.Desktop.Forms
             if (patient == null)
                 return;
 
-            // Toggle the existing state.
-            patient.DoNotLinkMyData = !patient.DoNotLinkMyData.Value;
+            // Toggle the existing state. No stored record (null) counts as opted in, as the row
+            // shows it, and the row only takes the new state once the service has saved it.
             var optOutPatient = new Models.Patients.PatientOptOutModel
                                 {
-                                    OptOut = patient.DoNotLinkMyData.Value,
+                                    OptOut = !patient.DoNotLinkMyData.GetValueOrDefault(),
                                     EncryptedId = patient.EID
                                 };
 
             Program.Services.Desktop.Value.SetPatientLinkMyData(optOutPatient);
+            patient.DoNotLinkMyData = optOutPatient.OptOut;
 
             string optOutVerb = optOutPatient.OptOut ? "removed from linking data" : "added to linking data";
             string optOutSecondaryVerb = optOutPatient.OptOut
@@ -401,15 +408,16 @@ namespace LanraTec.Desktop.Forms
             if (patient == null)
                 return;
 
-            // Toggle the existing state.
-            patient.DoNotAllowSecondaryUsage = !patient.DoNotAllowSecondaryUsage.Value;
+            // Toggle the existing state. No stored record (null) counts as opted in, as the row
+            // shows it, and the row only takes the new state once the service has saved it.
             var optOutPatient = new Models.Patients.PatientOptOutModel
                                 {
-                                    OptOut = patient.DoNotAllowSecondaryUsage.Value,
+                                    OptOut = !patient.DoNotAllowSecondaryUsage.GetValueOrDefault(),
                                     EncryptedId = patient.EID
                                 };
 
             Program.Services.Desktop.Value.SetPatientSecondaryUsage(optOutPatient);
+            patient.DoNotAllowSecondaryUsage = optOutPatient.OptOut;
 
             string optOutVerb = optOutPatient.OptOut
                                     ? "removed from data for planning"

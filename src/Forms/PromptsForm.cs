@@ -162,7 +162,7 @@ namespace LanraTec.Desktop.Forms
         {
             // Puts the form at the bottom right of the working area, 64 pixels in from the right
             // edge. For a 1920x1040 area and a 1000x464 form this gives (856, 576).
-            Location = new Point(_screen.Width - Width - 64, _screen.Height - Height);
+            Location = new Point(_screen.Right - Width - 64, _screen.Bottom - Height);
         }
 
         private void SetupListViewItem(ConsultationPromptsModel consultationPrompts, ConsultationPromptModel consultationPrompt = null)
@@ -170,7 +170,8 @@ namespace LanraTec.Desktop.Forms
             var item = new ListViewItem { Tag = consultationPrompts, Text = string.Empty };
 
             item.SubItems.Add(consultationPrompts.Consultation.Date.ToShortTimeString());
-            item.SubItems.Add(consultationPrompts.Consultation.Patient.PatientName);
+            // A consultation without a patient is listed with an empty patient name.
+            item.SubItems.Add(consultationPrompts.Consultation.Patient?.PatientName);
 
             if (consultationPrompt != null)
             {
@@ -205,6 +206,11 @@ namespace LanraTec.Desktop.Forms
         private void Shutdown()
         {
             Program.PromptsHistory.CollectionChanged -= PromptsHistoryCollectionChanged;
+            // The prompts outlive this form, so their handlers go with it too.
+            foreach (var consultationPrompt in Program.PromptsHistory.SelectMany(consultationPrompts => consultationPrompts.Prompts))
+            {
+                consultationPrompt.ActionChanged -= ConsultationPromptActionChanged;
+            }
         }
 
         private void Startup()
@@ -213,8 +219,8 @@ namespace LanraTec.Desktop.Forms
             // that monitor.
             _screen = Screen.FromControl(this).WorkingArea;
             SetLocation();
-            // The subscription to the shared collection is removed again in Shutdown. Without
-            // that, a closed form would keep receiving changes.
+            // The subscriptions to the shared collection and its prompts are removed again in
+            // Shutdown. Without that, a closed form would keep receiving changes.
             Program.PromptsHistory.CollectionChanged += PromptsHistoryCollectionChanged;
         }
 
@@ -234,10 +240,18 @@ namespace LanraTec.Desktop.Forms
                 return;
             }
 
-            // The flag is flipped before saving, so the service receives the new state. The row is
-            // then redrawn to match.
+            // The flag is flipped before saving, so the service receives the new state; a failed
+            // save flips it back. The row is then redrawn to match.
             promptOptOut.OptOut = !promptOptOut.OptOut;
-            Program.Services.Desktop.Value.SetUserPromptOptOut(promptOptOut);
+            try
+            {
+                Program.Services.Desktop.Value.SetUserPromptOptOut(promptOptOut);
+            }
+            catch
+            {
+                promptOptOut.OptOut = !promptOptOut.OptOut;
+                throw;
+            }
             item.ForeColor = promptOptOut.OptOut ? SystemInformation.HighContrast ? SystemColors.WindowText : MetroFramework.MetroColors.Red : SystemColors.WindowText;
             item.ImageKey = promptOptOut.OptOut ? "OptedOut" : "OptedIn";
             item.Tag = promptOptOut;

@@ -77,7 +77,7 @@ namespace LanraTec.Desktop.Forms
             // 
             // ReportSaveFileDialog
             // 
-            this.ReportSaveFileDialog.DefaultExt = "*.html";
+            this.ReportSaveFileDialog.DefaultExt = "html";
             // 
             // ReportsBackgroundWorker
             // 

@@ -310,9 +310,9 @@ namespace LanraTec.Desktop.Forms
         /// <param name="keywords">The keywords.</param>
         private void SetupKeywordsPanel(List<string> keywords)
         {
-            foreach (MetroTile item in KeywordsPanel.Controls)
+            foreach (MetroRadioButton item in KeywordsPanel.Controls)
             {
-                item.Click -= Tile_Click;
+                item.Click -= Item_Click;
             }
             // Old filter items are removed before rebuilding, so a refresh does not add
             // duplicates.
@@ -466,17 +466,18 @@ namespace LanraTec.Desktop.Forms
                 System.IO.Directory.CreateDirectory(path);
             }
             // The file name is the timestamp, a space, the report title, " - ", the practice name,
-            // then ".html". The title and practice name are used exactly as they are.
-            var fileName = System.IO.Path.Combine(path, timestamp + " " + report.Title + " - " + Program.Services.DesktopSettings.PracticeName + ".html");
+            // then ".html". A character of the title or practice name that no file name may hold
+            // (such as a slash) becomes an underscore, so the file stays in the reports folder.
+            var fileName = System.IO.Path.Combine(path, timestamp + " " + string.Join("_", (report.Title + " - " + Program.Services.DesktopSettings.PracticeName).Split(System.IO.Path.GetInvalidFileNameChars())) + ".html");
             // The progress dialog is only opened when the report has no content yet. The form
             // closes in either case.
             if (string.IsNullOrEmpty(report.Content))
             {
-                // The form is hidden before the dialog is shown with this form as its owner. The
-                // form is then closed straight afterwards.
+                // The form is hidden before the dialog is shown with this form's owner as its
+                // owner, so closing the form straight afterwards leaves the dialog open.
                 Hide();
                 var progressDialog = new ProgressDialog(Program.Services, report, fileName);
-                progressDialog.Show(this);
+                progressDialog.Show(Owner);
             }
             Close();
         }
@@ -568,8 +569,9 @@ namespace LanraTec.Desktop.Forms
         {
             // The form is placed at the bottom right of the working area with a 64-pixel right
             // margin. For example, a 1920x1040 area and a 1000x530 form give (856, 510). The
-            // position is computed from the area's width and height only.
-            Location = new Point(_screen.Width - Width - 64, _screen.Height - Height);
+            // area's right and bottom edges are used, so an area that does not start at the
+            // origin (another monitor, a taskbar at the top or left) is followed.
+            Location = new Point(_screen.Right - Width - 64, _screen.Bottom - Height);
         }
 
         /// <summary>

@@ -77,12 +77,15 @@ namespace LanraTec.Desktop.Forms
         }
 
         /// <summary>
-        /// Collapses the sidebar. After the first firing, which uses the designer's 5 s, later
-        /// auto-hides wait 15 s.
+        /// Collapses the sidebar, unless the user already has. After the first firing, which uses
+        /// the designer's 5 s, later auto-hides wait 15 s.
         /// </summary>
         private void AutoHideTimerTick(object sender, EventArgs e)
         {
-            ShowHide();
+            if (_show)
+            {
+                ShowHide();
+            }
             AutoHideTimer.Enabled = false;
             AutoHideTimer.Interval = 15000;
         }
@@ -251,9 +254,10 @@ namespace LanraTec.Desktop.Forms
 
         private void LanraTecTileMouseDown(object sender, MouseEventArgs e)
         {
-            _mouseDown = true;
+            // A right press starts no drag: the context menu it opens takes the mouse-up, which
+            // would then never end the drag.
+            _mouseDown = e.Button != MouseButtons.Right;
             _lastLocation = e.Location;
-            // A right press also starts a drag. The context menu opens from the same event.
             DisplayContextMenu(sender, e);
         }
 
@@ -615,7 +619,7 @@ namespace LanraTec.Desktop.Forms
                 break;
             }
 
-            OnStatusChanged($"  > Consultation: Id: {consultation.Id}, Date: {consultation.Date}, Practitioner: {consultation.Practitioner.Id}, Patient: {consultation.Patient.Id}, Prompts: {result.Prompts.Count}", StatusCategory.Trace);
+            OnStatusChanged($"  > Consultation: Id: {consultation.Id}, Date: {consultation.Date}, Practitioner: {consultation.Practitioner.Id}, Patient: {consultation.Patient?.Id}, Prompts: {result.Prompts.Count}", StatusCategory.Trace);
             foreach (var prompt in result.Prompts)
             {
                 OnStatusChanged($"  >       Prompt: {prompt.PromptId} {prompt.Title}", StatusCategory.Trace);
@@ -718,9 +722,8 @@ namespace LanraTec.Desktop.Forms
                 }
 
                 var consultation = results[i];
-                // EID is only set when a patient is present. GetConsultationPrompts still reads
-                // Patient.Id, so a consultation without a patient throws there, and the work is
-                // reported through Execute.
+                // EID is only set when a patient is present. A consultation without a patient gets
+                // no prompts (asking for them fails and is logged) and is still kept in the history.
                 if (consultation.Patient != null)
                 {
                     consultation.Patient.EID = _encryptHelper.EncryptInteger(consultation.Patient.Id);
@@ -1022,7 +1025,7 @@ namespace LanraTec.Desktop.Forms
             // Anchors the form to the bottom-right of the primary working area, leaving room for
             // the full expanded height. It must run again whenever MaxHeight changes, or the
             // expanded sidebar would overflow the bottom edge.
-            Location = new Point(this._screen.Width - Width, this._screen.Height - MaxHeight);
+            Location = new Point(this._screen.Right - Width, this._screen.Bottom - MaxHeight);
         }
 
         private void ShowAbout()

@@ -22,7 +22,6 @@ namespace LanraTec.Forms
         readonly ReportModel _report;
         readonly string _fileName;
         readonly BackgroundWorker _worker = new BackgroundWorker();
-        bool _started;
 
         /// <param name="fileName">The full path of the .html file to write.</param>
         public ProgressDialog(LanraTecServices services, ReportModel report, string fileName)
@@ -63,28 +62,6 @@ namespace LanraTec.Forms
 
         private void Startup()
         {
-            // Mono raises Load again for the new handle made below.
-            if (_started)
-            {
-                return;
-            }
-            _started = true;
-            // ReportsForm shows this dialog owned by itself and closes straight after, and closing
-            // an owner closes what it owns. Taking the owner's owner (the sidebar) lets the
-            // download outlive ReportsForm.
-            if (Owner != null)
-            {
-                Owner = Owner.Owner;
-                // Under Mono the window stays tied to the first owner's window and vanishes with
-                // it; a handle made after that owner has closed belongs to the new owner only.
-                BeginInvoke(new MethodInvoker(() => this.Execute(() =>
-                {
-                    if (!IsDisposed)
-                    {
-                        RecreateHandle();
-                    }
-                }, true, _services)));
-            }
             _worker.RunWorkerAsync();
         }
 
