@@ -562,6 +562,7 @@ namespace LanraTec.Desktop.Controls
             ActionsFlowLayoutPanel.Name = "ActionsFlowLayoutPanel";
             ActionsFlowLayoutPanel.Size = new Size(384, 70);
             ActionsFlowLayoutPanel.TabIndex = 2;
+            ActionsFlowLayoutPanel.WrapContents = false;
             // 
             // TitleLabel
             // 
