@@ -46,7 +46,7 @@ namespace LanraTec.Desktop.Tests
                 var sidebar = Start(services);
                 Assert.That(modal.Texts, Is.EqualTo(new[] { "Settings" }));
                 var screen = Screen.PrimaryScreen.WorkingArea;
-                Assert.That(sidebar.Location, Is.EqualTo(new Point(screen.Width - sidebar.Width, screen.Height - (int)Call(sidebar, "get_MaxHeight"))));
+                Assert.That(sidebar.Location, Is.EqualTo(new Point(screen.Right - sidebar.Width, screen.Bottom - (int)Call(sidebar, "get_MaxHeight"))));
                 // Without a practitioner nothing is polled.
                 Assert.That(Field<Timer>(sidebar, "PrescriptionsTimer").Enabled, Is.False);
             }
