@@ -83,7 +83,7 @@ namespace LanraTec.Desktop.Tests
             Assert.That(Application.OpenForms.OfType<ErrorForm>(), Is.Empty);
             Assert.That(keywords.Cast<Control>().Select(item => item.Text), Is.EqualTo(loaded));
 
-            Call(screen, "Item_Click", Field<FlowLayoutPanel>(screen, "KeywordsPanel").Controls.Cast<Control>().Single(item => item.Text == "Pathology"), EventArgs.Empty);
+            Call(screen, "Item_Click", keywords.Cast<Control>().Single(item => item.Text == "Pathology"), EventArgs.Empty);
             Assert.That(list.Items.Cast<ListViewItem>().Select(item => item.Text), Is.EquivalentTo(new[] { "HbA1c above 8%", "eGFR below 60" }));
             Assert.That(clear.Enabled, Is.True);
 
