@@ -125,14 +125,7 @@ namespace LanraTec.Desktop.Controls
 
         private void Action(Button button = null)
         {
-            PromptActionModel action = null;
-            if (button != null)
-            {
-                if (button.Tag is PromptActionModel tempAction)
-                {
-                    action = tempAction;
-                }
-            }
+            var action = button?.Tag as PromptActionModel;
             // Clicks from buttons without a PromptActionModel tag, or with a non-positive Id, send
             // nothing.
             if (action == null || action.Id <= 0)
@@ -248,8 +241,8 @@ namespace LanraTec.Desktop.Controls
                 return;
             }
 
-            // The medium font is set before the list rows are added, so the row bounds used for
-            // the height at line 287 reflect it.
+            // The medium font is set before the list rows are added, so the row bounds that size
+            // the list below reflect it.
             ActionsFlowLayoutPanel.Font = _metroFontMedium;
             ReferencesListView.Font = _metroFontMedium;
 
@@ -487,7 +480,7 @@ namespace LanraTec.Desktop.Controls
                     if (hasPromptAction)
                     {
                         // Once a response is recorded, only that response's button stays visible,
-                        // and line 446 disables it so it cannot be sent twice.
+                        // and it is disabled below so it cannot be sent twice.
                         control.Visible = action.Id != 7 && _prompt.Action.Id == action.Id;
                     }
                     else
