@@ -314,15 +314,12 @@ namespace LanraTec.Desktop.Forms
                 throw;
             }
 
-            string message;
-
             item.ForeColor = optout.OptOut ? SystemInformation.HighContrast ? SystemColors.WindowText : MetroColors.Red : SystemColors.WindowText;
             item.ImageKey = optout.OptOut ? "OptedOut" : "OptedIn";
             item.Tag = optout;
             item.Text = optout.OptOut ? "Opted Out" : "Opted In";
 
-            message = string.Format("\n\"{0}\" has been {1}."
-                , optout.Name, item.Text);
+            var message = string.Format("\n\"{0}\" has been {1}.", optout.Name, item.Text);
 
             message += optout.OptOut
                 ? "\n\nThe alert can be opted in again at any time by double-clicking the entry in the list."
@@ -337,9 +334,7 @@ namespace LanraTec.Desktop.Forms
             if (item == null)
                 return;
 
-            var tag = item.Tag;
-
-            var prescriptionAlert = tag as PrescriptionAlertModel;
+            var prescriptionAlert = item.Tag as PrescriptionAlertModel;
             // Ok alerts have no detail window.
             if (prescriptionAlert == null || prescriptionAlert.Alert.Ok)
                 return;

@@ -126,13 +126,13 @@ namespace LanraTec.Desktop.Forms
                 // Each entry is stamped with the current practitioner before it is stored as the
                 // row's Tag, because UserPromptOptInOut later saves that same object.
                 userPrompt.StaffId = Program.Services.PractitionerSettings.PractitionerId;
-                var i = new ListViewItem(new[] { userPrompt.OptOut ? "Opted Out" : "Opted In", userPrompt.Name }, userPrompt.OptOut ? "OptedOut" : "OptedIn") { Tag = userPrompt };
+                var item = new ListViewItem(new[] { userPrompt.OptOut ? "Opted Out" : "Opted In", userPrompt.Name }, userPrompt.OptOut ? "OptedOut" : "OptedIn") { Tag = userPrompt };
 
                 // Opted-out rows are red except in high contrast mode, where every row keeps the
                 // system text colour.
-                i.ForeColor = userPrompt.OptOut ? SystemInformation.HighContrast ? SystemColors.WindowText : MetroFramework.MetroColors.Red : SystemColors.WindowText;
+                item.ForeColor = userPrompt.OptOut ? SystemInformation.HighContrast ? SystemColors.WindowText : MetroFramework.MetroColors.Red : SystemColors.WindowText;
 
-                UserPromptsListView.Items.Add(i);
+                UserPromptsListView.Items.Add(item);
             }
 
             UserPromptsListView.EndUpdate();
