@@ -46,7 +46,7 @@ namespace LanraTec.Desktop.Tests
             var before = existed ? Directory.GetFiles(documents, "*", SearchOption.AllDirectories) : new string[0];
             try
             {
-                DoubleClick(screen, "PatientReportsListViewMouseDoubleClick", list, report);
+                DoubleClick(screen, "ReportsListViewMouseDoubleClick", list, report);
                 // The screen has closed; the dialog that writes the report, owned by the sidebar, has not.
                 Assert.That(screen.IsDisposed, Is.True);
                 Assert.That(Application.OpenForms.OfType<ProgressDialog>().Single().Owner, Is.SameAs(sidebar));
@@ -83,7 +83,7 @@ namespace LanraTec.Desktop.Tests
             Assert.That(Application.OpenForms.OfType<ErrorForm>(), Is.Empty);
             Assert.That(keywords.Cast<Control>().Select(item => item.Text), Is.EqualTo(loaded));
 
-            Call(screen, "Item_Click", keywords.Cast<Control>().Single(item => item.Text == "Pathology"), EventArgs.Empty);
+            Call(screen, "KeywordItemClick", keywords.Cast<Control>().Single(item => item.Text == "Pathology"), EventArgs.Empty);
             Assert.That(list.Items.Cast<ListViewItem>().Select(item => item.Text), Is.EquivalentTo(new[] { "HbA1c above 8%", "eGFR below 60" }));
             Assert.That(clear.Enabled, Is.True);
 

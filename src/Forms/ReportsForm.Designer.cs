@@ -51,7 +51,7 @@ namespace LanraTec.Desktop.Forms
             this.TitleColumnHeader = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.DescriptionColumnHeader = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.UserReportsBackgroundWorker = new System.ComponentModel.BackgroundWorker();
-            this.metroLabel1 = new MetroFramework.Controls.MetroLabel();
+            this.InfoLabel = new MetroFramework.Controls.MetroLabel();
             this.StatusLabel = new MetroFramework.Controls.MetroLabel();
             this.ReportDescription = new MetroFramework.Controls.MetroLabel();
             this.KeywordsPanel = new System.Windows.Forms.FlowLayoutPanel();
@@ -214,9 +214,9 @@ namespace LanraTec.Desktop.Forms
             this.ReportsListView.TileSize = new System.Drawing.Size(228, 42);
             this.ReportsListView.UseCompatibleStateImageBehavior = false;
             this.ReportsListView.View = System.Windows.Forms.View.Tile;
-            this.ReportsListView.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.PatientReportsListView_ItemSelectionChanged);
-            this.ReportsListView.SelectedIndexChanged += new System.EventHandler(this.PatientReportsListViewSelectedIndexChanged);
-            this.ReportsListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.PatientReportsListViewMouseDoubleClick);
+            this.ReportsListView.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.ReportsListViewItemSelectionChanged);
+            this.ReportsListView.SelectedIndexChanged += new System.EventHandler(this.ReportsListViewSelectedIndexChanged);
+            this.ReportsListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.ReportsListViewMouseDoubleClick);
             this.ReportsListView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ReportsListViewMouseMove);
             // 
             // TitleColumnHeader
@@ -229,19 +229,19 @@ namespace LanraTec.Desktop.Forms
             this.DescriptionColumnHeader.Text = "Description";
             this.DescriptionColumnHeader.Width = 300;
             // 
-            // metroLabel1
+            // InfoLabel
             // 
-            this.metroLabel1.BackColor = System.Drawing.SystemColors.Window;
-            this.metroLabel1.CausesValidation = false;
-            this.metroLabel1.FontWeight = MetroFramework.MetroLabelWeight.Regular;
-            this.metroLabel1.Location = new System.Drawing.Point(25, 53);
-            this.metroLabel1.Margin = new System.Windows.Forms.Padding(0);
-            this.metroLabel1.Name = "metroLabel1";
-            this.metroLabel1.Size = new System.Drawing.Size(724, 27);
-            this.metroLabel1.TabIndex = 5;
-            this.metroLabel1.Text = "GPs - Important clinical information about your patients are in most of these rep" +
+            this.InfoLabel.BackColor = System.Drawing.SystemColors.Window;
+            this.InfoLabel.CausesValidation = false;
+            this.InfoLabel.FontWeight = MetroFramework.MetroLabelWeight.Regular;
+            this.InfoLabel.Location = new System.Drawing.Point(25, 53);
+            this.InfoLabel.Margin = new System.Windows.Forms.Padding(0);
+            this.InfoLabel.Name = "InfoLabel";
+            this.InfoLabel.Size = new System.Drawing.Size(724, 27);
+            this.InfoLabel.TabIndex = 5;
+            this.InfoLabel.Text = "GPs - Important clinical information about your patients are in most of these rep" +
     "orts.";
-            this.metroLabel1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.InfoLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // StatusLabel
             // 
@@ -331,7 +331,7 @@ namespace LanraTec.Desktop.Forms
             this.Controls.Add(this.KeywordFilterLabel);
             this.Controls.Add(this.KeywordsPanel);
             this.Controls.Add(this.ReportDescription);
-            this.Controls.Add(this.metroLabel1);
+            this.Controls.Add(this.InfoLabel);
             this.Controls.Add(this.StatusLabel);
             this.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -375,7 +375,7 @@ namespace LanraTec.Desktop.Forms
         private System.Windows.Forms.ColumnHeader TitleColumnHeader;
         private System.Windows.Forms.ColumnHeader DescriptionColumnHeader;
         private System.ComponentModel.BackgroundWorker UserReportsBackgroundWorker;
-        private MetroFramework.Controls.MetroLabel metroLabel1;
+        private MetroFramework.Controls.MetroLabel InfoLabel;
         private MetroFramework.Controls.MetroLabel StatusLabel;
         private MetroFramework.Controls.MetroLabel ReportDescription;
         private System.Windows.Forms.FlowLayoutPanel KeywordsPanel;

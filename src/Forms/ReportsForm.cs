@@ -174,7 +174,7 @@ namespace LanraTec.Desktop.Forms
         /// <summary>
         /// Runs the double click event code
         /// </summary>
-        private void PatientReportsListViewMouseDoubleClick(object sender, MouseEventArgs e)
+        private void ReportsListViewMouseDoubleClick(object sender, MouseEventArgs e)
         {
             FormUtilities.Execute(this, () => GetReport(ReportsListView, e.Location), true, Program.Services);
         }
@@ -190,7 +190,7 @@ namespace LanraTec.Desktop.Forms
         /// <summary>
         /// Runs code that responds to the List view selection changed event.
         /// </summary>
-        private void PatientReportsListViewSelectedIndexChanged(object sender, EventArgs e)
+        private void ReportsListViewSelectedIndexChanged(object sender, EventArgs e)
         {
             // Do nothing
         }
@@ -198,7 +198,7 @@ namespace LanraTec.Desktop.Forms
         /// <summary>
         /// Runs code that responds to the List view item changed event.
         /// </summary>
-        private void PatientReportsListView_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
+        private void ReportsListViewItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
             FormUtilities.Execute(this, GetPatientReportDetails, true, Program.Services);
         }
@@ -270,12 +270,12 @@ namespace LanraTec.Desktop.Forms
         {
             // On an error, a result that is not a list, or an empty list, the form keeps whatever
             // it showed before and leaves the field unchanged.
-            if (e.Error != null || !(e.Result is List<ReportModel>) || !(e.Result as List<ReportModel>).Any())
+            if (e.Error != null || !(e.Result is List<ReportModel> reports) || !reports.Any())
             {
                 return;
             }
             // The result is copied, so later filtering works on a list that this form alone owns.
-            _availableReports = (e.Result as List<ReportModel>).ToList();
+            _availableReports = reports.ToList();
             // Each keyword appears once across all reports, sorted with the default string
             // comparer, and gives one filter item.
             var keywords = _availableReports
@@ -312,7 +312,7 @@ namespace LanraTec.Desktop.Forms
         {
             foreach (MetroRadioButton item in KeywordsPanel.Controls)
             {
-                item.Click -= Item_Click;
+                item.Click -= KeywordItemClick;
             }
             // Old filter items are removed before rebuilding, so a refresh does not add
             // duplicates.
@@ -339,27 +339,27 @@ namespace LanraTec.Desktop.Forms
         /// <summary>
         /// Creates the metro radio button for the keywords list.
         /// </summary>
-        /// <param name="Width">The width.</param>
+        /// <param name="width">The width.</param>
         /// <param name="keyword">The keyword.</param>
         /// <returns></returns>
-        private MetroRadioButton CreateNewKeywordItem(int Width, string keyword)
+        private MetroRadioButton CreateNewKeywordItem(int width, string keyword)
         {
             var item = new MetroRadioButton
             {
                 Text = keyword,
-                Width = Width,
+                Width = width,
                 TextAlign = ContentAlignment.MiddleLeft
             };
             item.ForeColor = SystemInformation.HighContrast ? SystemColors.WindowText : MetroColors.White;
             item.Cursor = Cursors.Hand;
-            item.Click += Item_Click;
+            item.Click += KeywordItemClick;
             return item;
         }
 
         /// <summary>
         /// Runs code that responds to the keywords list view item click.
         /// </summary>
-        private void Item_Click(object sender, EventArgs e)
+        private void KeywordItemClick(object sender, EventArgs e)
         {
             FilterReports((sender as MetroRadioButton).Text);
         }
@@ -367,7 +367,7 @@ namespace LanraTec.Desktop.Forms
         /// <summary>
         /// Runs code that responds to a list view item (tile) click.
         /// </summary>
-        private void Tile_Click(object sender, EventArgs e)
+        private void KeywordTileClick(object sender, EventArgs e)
         {
             foreach (MetroTile tile in KeywordsPanel.Controls)
             {
@@ -394,11 +394,8 @@ namespace LanraTec.Desktop.Forms
             // Id.ToString(), and the lookup further down depends on that same key.
             var groups = reports
                 .Select(x => new { x.Group.Id, x.Group.Description })
-                .ToList()
                 .OrderBy(x => x.Description)
                 .Distinct()
-                .Select(x => new { x.Id, x.Description })
-                .ToList()
                 .OrderBy(x => x.Id)
                 .ToList();
             foreach (var group in groups)
@@ -459,8 +456,7 @@ namespace LanraTec.Desktop.Forms
             var timestamp = DateTime.Now.ToString("yyyyMMdd HH:mm").Replace(" ", "_").Replace(":", "");
             // The target folder is "LanraTec\Reports" under the user's personal folder. It is
             // created on first use.
-            var path = System.IO.Path.GetFullPath(
-                System.IO.Path.GetFullPath(System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.Personal), System.IO.Path.Combine("LanraTec", "Reports"))));
+            var path = System.IO.Path.GetFullPath(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), System.IO.Path.Combine("LanraTec", "Reports")));
             if (!System.IO.Directory.Exists(path))
             {
                 System.IO.Directory.CreateDirectory(path);
