@@ -563,7 +563,7 @@ namespace LanraTec.Desktop.Forms
 
         private void DisplayContextMenu(object sender, MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Right || !(sender is MetroTile menu))
+            if (e.Button != MouseButtons.Right || !(sender is MetroTile tile))
             {
                 return;
             }
@@ -572,11 +572,11 @@ namespace LanraTec.Desktop.Forms
             // below-left instead.
             if (Width - 10 - e.Location.X < NotifyIconContextMenuStrip.Width)
             {
-                NotifyIconContextMenuStrip.Show(menu, e.Location, ToolStripDropDownDirection.BelowLeft);
+                NotifyIconContextMenuStrip.Show(tile, e.Location, ToolStripDropDownDirection.BelowLeft);
             }
             else
             {
-                NotifyIconContextMenuStrip.Show(menu, e.Location);
+                NotifyIconContextMenuStrip.Show(tile, e.Location);
             }
         }
 
@@ -775,12 +775,12 @@ namespace LanraTec.Desktop.Forms
             }
             else
             {
-                var results0 = new List<MedicationModel>();
+                var newPrescriptions = new List<MedicationModel>();
                 for (var i = 0; i < 3; i++)
                 {
                     try
                     {
-                        results0 = Program.Services.Desktop.Value.GetPrescriptions(Program.Services.PractitionerSettings.PractitionerId, Program.Services.PractitionerSettings.LastPrescriptionId, Program.Services.PractitionerSettings.AlertPollingCount);
+                        newPrescriptions = Program.Services.Desktop.Value.GetPrescriptions(Program.Services.PractitionerSettings.PractitionerId, Program.Services.PractitionerSettings.LastPrescriptionId, Program.Services.PractitionerSettings.AlertPollingCount);
                     }
                     catch (Exception exception)
                     {
@@ -794,12 +794,12 @@ namespace LanraTec.Desktop.Forms
 
                 // Repeat prescriptions are fetched separately, with the polling period and count,
                 // and merged with new scripts. Both use the same LastPrescriptionId.
-                var results1 = new List<MedicationModel>();
+                var repeatPrescriptions = new List<MedicationModel>();
                 for (var i = 0; i < 3; i++)
                 {
                     try
                     {
-                        results1 = Program.Services.Desktop.Value.GetRepeatPrescriptions(Program.Services.PractitionerSettings.PractitionerId, Program.Services.PractitionerSettings.LastPrescriptionId, Program.Services.PractitionerSettings.AlertPollingPeriod, Program.Services.PractitionerSettings.AlertPollingCount);
+                        repeatPrescriptions = Program.Services.Desktop.Value.GetRepeatPrescriptions(Program.Services.PractitionerSettings.PractitionerId, Program.Services.PractitionerSettings.LastPrescriptionId, Program.Services.PractitionerSettings.AlertPollingPeriod, Program.Services.PractitionerSettings.AlertPollingCount);
                     }
                     catch (Exception exception)
                     {
@@ -811,8 +811,8 @@ namespace LanraTec.Desktop.Forms
                     break;
                 }
 
-                results.AddRange(results0);
-                results.AddRange(results1);
+                results.AddRange(newPrescriptions);
+                results.AddRange(repeatPrescriptions);
             }
 
             if (results.Count > 0)
@@ -1128,16 +1128,16 @@ namespace LanraTec.Desktop.Forms
             SidebarNotifyIcon.ShowBalloonTip(10000, "LanraTec™ Alert", $"For {prescriptionAlert.Prescription.Patient}.{Environment.NewLine}{prescriptionAlert.Alert.Message}", ToolTipIcon.Warning);
         }
 
-        private void ShowPrescriptionAlerts(IList<PrescriptionAlertModel> prescriptionalerts)
+        private void ShowPrescriptionAlerts(IList<PrescriptionAlertModel> prescriptionAlerts)
         {
-            if (prescriptionalerts == null)
+            if (prescriptionAlerts == null)
             {
                 return;
             }
 
-            foreach (var prescriptionalert in prescriptionalerts)
+            foreach (var prescriptionAlert in prescriptionAlerts)
             {
-                ShowPrescriptionAlert(prescriptionalert);
+                ShowPrescriptionAlert(prescriptionAlert);
             }
         }
 
@@ -1147,13 +1147,13 @@ namespace LanraTec.Desktop.Forms
             ShowPrescriptionAlerts(result);
         }
 
-        private void ShowConsultationPrompt(ConsultationPromptsModel prescriptionPrompt)
+        private void ShowConsultationPrompt(ConsultationPromptsModel consultationPrompts)
         {
             // Consultations with no prompts are still kept in the history, so the Prompts screen
             // lists every checked consultation.
-            Program.PromptsHistory.Add(prescriptionPrompt);
+            Program.PromptsHistory.Add(consultationPrompts);
 
-            if (!prescriptionPrompt.Prompts.Any())
+            if (!consultationPrompts.Prompts.Any())
             {
                 return;
             }
@@ -1165,7 +1165,7 @@ namespace LanraTec.Desktop.Forms
                 Activate();
             }
 
-            var form = new PromptForm(prescriptionPrompt) { Name = $"PromptForm{prescriptionPrompt.Id}", TopMost = Program.Services.PractitionerSettings.AlertPopToFront };
+            var form = new PromptForm(consultationPrompts) { Name = $"PromptForm{consultationPrompts.Id}", TopMost = Program.Services.PractitionerSettings.AlertPopToFront };
             form.Show(this);
             if (Program.Services.PractitionerSettings.AlertPopToFront)
             {
@@ -1178,8 +1178,8 @@ namespace LanraTec.Desktop.Forms
             // line.
             var balloonTipText = string.Join(Environment.NewLine, new[]
             {
-                $"For {prescriptionPrompt.Consultation.Patient}.",
-                string.Join(Environment.NewLine, prescriptionPrompt.Prompts.Select(prompt => prompt.Prompt.Title))
+                $"For {consultationPrompts.Consultation.Patient}.",
+                string.Join(Environment.NewLine, consultationPrompts.Prompts.Select(prompt => prompt.Prompt.Title))
             });
             SidebarNotifyIcon.ShowBalloonTip(10000, "LanraTec™ Prompt", balloonTipText, ToolTipIcon.Warning);
         }
@@ -1243,9 +1243,9 @@ namespace LanraTec.Desktop.Forms
             var form = Application.OpenForms.OfType<StatusListForm>().FirstOrDefault();
             if (form == null)
             {
-                var instance = new SettingsVerifier(Program.Services);
-                instance.StatusChanged += Program.OnStatusChanged;
-                form = new StatusListForm(Program.Services, instance, instance.Verify, "Verifying Settings...");
+                var verifier = new SettingsVerifier(Program.Services);
+                verifier.StatusChanged += Program.OnStatusChanged;
+                form = new StatusListForm(Program.Services, verifier, verifier.Verify, "Verifying Settings...");
 
                 form.Show(this);
             }
