@@ -85,7 +85,7 @@ namespace LanraTec.Desktop.Forms
 
             if (patientOptOutModel.PracticeSoftwareOptOut)
             {
-                ((OLVListItem)e.Item).ToolTipText = "Opted-out in Practice Software";
+                e.Item.ToolTipText = "Opted-out in Practice Software";
             }
             else
             {
@@ -93,16 +93,16 @@ namespace LanraTec.Desktop.Forms
                 // in.
                 if (patientOptOutModel.LanraTecOptOut != null && patientOptOutModel.LanraTecOptOut.Value)
                 {
-                    ((OLVListItem)e.Item).BackColor = SystemColors.Window;
-                    ((OLVListItem)e.Item).ForeColor = SystemInformation.HighContrast
+                    e.Item.BackColor = SystemColors.Window;
+                    e.Item.ForeColor = SystemInformation.HighContrast
                         ? SystemColors.WindowText : MetroColors.Red;
-                    ((OLVListItem)e.Item).ToolTipText = "Opted-out in LanraTec";
+                    e.Item.ToolTipText = "Opted-out in LanraTec";
                 }
                 else
                 {
-                    ((OLVListItem)e.Item).BackColor = SystemColors.Window;
-                    ((OLVListItem)e.Item).ForeColor = SystemColors.WindowText;
-                    ((OLVListItem)e.Item).ToolTipText = "Opted-in";
+                    e.Item.BackColor = SystemColors.Window;
+                    e.Item.ForeColor = SystemColors.WindowText;
+                    e.Item.ToolTipText = "Opted-in";
                 }
             }
 
@@ -249,13 +249,13 @@ namespace LanraTec.Desktop.Forms
             {
                 // A patient with no stored opt-out record keeps the flags that GetPatients
                 // returned, and the practice-software override below is not applied to them.
-                var thisPatient = patientOptOuts.FirstOrDefault(item => item.EncryptedId == patient.EID);
-                if (thisPatient == null)
+                var patientOptOut = patientOptOuts.FirstOrDefault(item => item.EncryptedId == patient.EID);
+                if (patientOptOut == null)
                     continue;
 
-                patient.LanraTecOptOut = thisPatient.OptOutLanraTec;
-                patient.DoNotLinkMyData = thisPatient.OptOutLinkMyData;
-                patient.DoNotAllowSecondaryUsage = thisPatient.OptOutSecondaryUsage;
+                patient.LanraTecOptOut = patientOptOut.OptOutLanraTec;
+                patient.DoNotLinkMyData = patientOptOut.OptOutLinkMyData;
+                patient.DoNotAllowSecondaryUsage = patientOptOut.OptOutSecondaryUsage;
 
                 // Applied after the service values are copied, so a practice-software opt-out
                 // always wins over the LanraTec flag for patients that have a record.
