@@ -19,8 +19,8 @@ namespace LanraTec.Desktop.Controls
         private readonly ChartModel _chart;
         private readonly bool _clickable;
         private readonly int _id;
-        private readonly Font _metrofontSmall;
-        private readonly Font _metrofontTall;
+        private readonly Font _metroFontSmall;
+        private readonly Font _metroFontTall;
         private readonly PatientModel _patient;
         private readonly bool _showLabels;
         private readonly bool _showLegend;
@@ -39,8 +39,8 @@ namespace LanraTec.Desktop.Controls
             _patient = patient;
             _showLabels = showLabels;
             _showLegend = showLegend;
-            _metrofontSmall = MetroFonts.Label(MetroLabelSize.Small, MetroLabelWeight.Regular);
-            _metrofontTall = MetroFonts.Label(MetroLabelSize.Tall, MetroLabelWeight.Regular);
+            _metroFontSmall = MetroFonts.Label(MetroLabelSize.Small, MetroLabelWeight.Regular);
+            _metroFontTall = MetroFonts.Label(MetroLabelSize.Tall, MetroLabelWeight.Regular);
             InitializeComponent();
         }
 
@@ -201,7 +201,7 @@ namespace LanraTec.Desktop.Controls
                 AccessibleName = "Chart",
                 AccessibleRole = AccessibleRole.Chart,
                 BackColor = BackColor,
-                Font = _metrofontTall,
+                Font = _metroFontTall,
                 ForeColor = ForeColor,
                 Height = ClientSize.Height,
                 Width = ClientSize.Width
@@ -210,7 +210,7 @@ namespace LanraTec.Desktop.Controls
             {
                 AxisX =
                 {
-                    LabelStyle = {Font = _metrofontSmall},
+                    LabelStyle = {Font = _metroFontSmall},
                     LineColor = SystemInformation.HighContrast
                                     ? SystemColors.WindowText
                                     : Color.DarkGray,
@@ -220,11 +220,11 @@ namespace LanraTec.Desktop.Controls
                     MajorGrid = {LineColor = SystemInformation.HighContrast
                                     ? SystemColors.WindowText
                                     : Color.Gainsboro},
-                    TitleFont = _metrofontTall
+                    TitleFont = _metroFontTall
                 },
                 AxisY =
                 {
-                    LabelStyle = {Font = _metrofontSmall},
+                    LabelStyle = {Font = _metroFontSmall},
                     LineColor = SystemInformation.HighContrast
                                     ? SystemColors.WindowText
                                     : Color.DarkGray,
@@ -234,7 +234,7 @@ namespace LanraTec.Desktop.Controls
                     MajorGrid = {LineColor = SystemInformation.HighContrast
                                     ? SystemColors.WindowText
                                     : Color.Gainsboro},
-                    TitleFont = _metrofontTall
+                    TitleFont = _metroFontTall
                 }
             };
             if (_showLabels)
@@ -255,7 +255,7 @@ namespace LanraTec.Desktop.Controls
                 Color = SystemInformation.HighContrast
                             ? SystemColors.WindowText
                             : MetroColors.Green,
-                Font = _metrofontSmall,
+                Font = _metroFontSmall,
                 IsValueShownAsLabel = false,
                 IsVisibleInLegend = false,
                 Name = NormalSeries
@@ -268,7 +268,7 @@ namespace LanraTec.Desktop.Controls
                 Color = SystemInformation.HighContrast
                             ? SystemColors.WindowText
                             : MetroColors.Orange,
-                Font = _metrofontSmall,
+                Font = _metroFontSmall,
                 IsValueShownAsLabel = !_clickable,
                 IsVisibleInLegend = true,
                 Name = _chart.Name
