@@ -131,7 +131,7 @@ namespace LanraTec.Desktop.Tests
 
         /// <summary>
         /// Each listed extension writes the chart in its own format; any other is refused, and nothing
-        /// is written. Upper case is left out: the code matches case-sensitively (gaps.md 5.7).
+        /// is written. Upper case is left out: the code matches case-sensitively.
         /// </summary>
         [TestCase(".bmp", "Bmp")]
         [TestCase(".gif", "Gif")]
